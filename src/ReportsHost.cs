@@ -3,7 +3,6 @@ using System.Web.Http.Cors;
 
 using Telerik.Reporting.Cache.File;
 using Telerik.Reporting.Cache.Interfaces;
-using Telerik.Reporting.Processing;
 using Telerik.Reporting.Services.Engine;
 using Telerik.Reporting.Services.ServiceStack;
 
@@ -15,10 +14,10 @@ namespace ServiceStackTest.Controllers
     {
         protected override IReportResolver CreateReportResolver()
         {
-            var serverPath = System.Web.HttpContext.Current.Server.MapPath("~\\Reports");
+            var serverPath = System.Web.HttpContext.Current.Server.MapPath("~/Reports");
 
             return new ReportFileResolver(serverPath)
-                   .AddFallbackResolver(new ReportTypeResolver());
+                   .AddFallbackResolver(new CustomResolver());
         }
 
         protected override ICache CreateCache()
