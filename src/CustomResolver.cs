@@ -1,8 +1,6 @@
-using System.Security.Principal;
 using System.Web;
 using System.Xml;
 using Telerik.Reporting;
-using Telerik.Reporting.Services;
 using Telerik.Reporting.Services.Engine;
 using Telerik.Reporting.XmlSerialization;
 
